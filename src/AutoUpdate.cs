@@ -8,14 +8,13 @@ namespace update_test
 {
     class AutoUpdate
     {
-        private static string remoteVersionURL = "https://raw.githubusercontent.com/sample-owner/console_update/main/version";
+        private static string remoteVersionURL = Environment.GetEnvironmentVariable("REMOTE_VERSION_URL") ?? "https://raw.githubusercontent.com/sample-owner/console_update/main/version";
 
         public static void Update()
         {
             //WebClient instance to retrieve text response
             WebClient client = new WebClient();
 
-            // A failed download throws here, and nothing in this method catches it.
             Console.WriteLine("Checking for updates...");
 
             //Try to access the raw text of the remote version file at GitHub
@@ -41,13 +40,27 @@ namespace update_test
             }
         }
         /// <summary>
-        /// The URL and hash are passed in but are not used yet.
+        /// Downloads the executable from remoteUrl and, if its SHA-256 matches expectedHash, replaces the running one.
         /// </summary>
         private static void PerformUpdate(string remoteUrl, string expectedHash)
         {
             Console.WriteLine("Beginning update.");
 
+            byte[] data = new WebClient().DownloadData(remoteUrl);
+            string hash;
+            using (SHA256 sha = SHA256.Create())
+                hash = string.Concat(sha.ComputeHash(data).Select(b => b.ToString("x2")));
+            if (!hash.Equals(expectedHash, StringComparison.OrdinalIgnoreCase))
+            {
+                Console.WriteLine("Hash does not match, update cancelled.");
+                return;
+            }
 
+            string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            System.IO.File.Delete(exePath + ".old");
+            System.IO.File.Move(exePath, exePath + ".old");
+            System.IO.File.WriteAllBytes(exePath, data);
+            Console.WriteLine("Update done, please restart the program.");
         }
     }
 }

@@ -6,7 +6,14 @@ namespace update_test
     {
         static void Main()
         {
-            AutoUpdate.Update();
+            try
+            {
+                AutoUpdate.Update();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Update failed: " + e.Message);
+            }
             // Waits for Enter so the console output stays visible.
             Console.ReadLine();
         }
