@@ -32,8 +32,12 @@ namespace update_test
             // Get the executabe file's version information
             Version localVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
             Console.WriteLine("Versiune Assembly: " + localVersion.ToString());
-            // If local version number does not equal remote version number proceed with the update.
-            if (!r.Equals(localVersion.ToString()))
+            // The remote file holds no version number, so if the running executable's hash
+            // does not equal the expected hash proceed with the update.
+            string localHash;
+            using (SHA256 sha = SHA256.Create())
+                localHash = string.Concat(sha.ComputeHash(System.IO.File.ReadAllBytes(System.Reflection.Assembly.GetExecutingAssembly().Location)).Select(b => b.ToString("x2")));
+            if (!localHash.Equals(expectedHash, StringComparison.OrdinalIgnoreCase))
             {
                 PerformUpdate(remoteURL, expectedHash);
 

@@ -12,6 +12,7 @@ run() { cp src/bin/Debug/net48/update_test.exe $T/$1.exe; start $1 $2; }
 out=$(run a version)
 check "update check" "Versiune Assembly: 1.0.0.0" "$out"
 check "update installs" "Versiune Assembly: 1.0.0.1" "$(cmp $T/a.exe $T/new/update_test.exe && cmp $T/a.exe.old src/bin/Debug/net48/update_test.exe && start a version)"
+check "no update when current" "^Versiune Assembly: 1.0.0.1$" "$(start a version | tail -1)"
 echo x >> $T/new/update_test.exe
 out=$(run b version)
 check "hash mismatch" "Hash does not match" "$out"
