@@ -18,7 +18,10 @@ namespace update_test
             Console.WriteLine("Checking for updates...");
 
             //Try to access the raw text of the remote version file at GitHub
-            string r = client.DownloadString(remoteVersionURL).Trim();
+            // A failed download throws here, and nothing in this method catches it.
+            string r;
+            using (client)
+                r = client.DownloadString(remoteVersionURL).Trim();
 
             // Using regex split the raw text into tokens, using 1 or more white spaces as the identifier.
             string[] lines = Regex.Split(r, @"\s+");
@@ -50,7 +53,9 @@ namespace update_test
         {
             Console.WriteLine("Beginning update.");
 
-            byte[] data = new WebClient().DownloadData(remoteUrl);
+            byte[] data;
+            using (WebClient client = new WebClient())
+                data = client.DownloadData(remoteUrl);
             string hash;
             using (SHA256 sha = SHA256.Create())
                 hash = string.Concat(sha.ComputeHash(data).Select(b => b.ToString("x2")));
