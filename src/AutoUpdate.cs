@@ -19,12 +19,12 @@ namespace update_test
 
             //Try to access the raw text of the remote version file at GitHub
             // A failed download throws here, and nothing in this method catches it.
-            string r;
+            string versionText;
             using (client)
-                r = client.DownloadString(remoteVersionURL).Trim();
+                versionText = client.DownloadString(remoteVersionURL).Trim();
 
             // Using regex split the raw text into tokens, using 1 or more white spaces as the identifier.
-            string[] lines = Regex.Split(r, @"\s+");
+            string[] lines = Regex.Split(versionText, @"\s+");
 
             // Get the executable's remote URL from the first token and the expected hash from the second.
             string remoteURL = lines[0];
