@@ -24,13 +24,13 @@ namespace update_test
                 versionText = client.DownloadString(remoteVersionURL).Trim();
 
             // Using regex split the raw text into tokens, using 1 or more white spaces as the identifier.
-            string[] lines = Regex.Split(versionText, @"\s+");
+            string[] tokens = Regex.Split(versionText, @"\s+");
 
             // Get the executable's remote URL from the first token and the expected hash from the second.
-            string remoteURL = lines[0];
+            string remoteURL = tokens[0];
             // Text with fewer than two tokens makes this index throw, so the file must hold the
             // URL and the hash.
-            string expectedHash = lines[1];
+            string expectedHash = tokens[1];
 
             // Get the executabe file's version information
             Version localVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
